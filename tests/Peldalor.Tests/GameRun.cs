@@ -141,7 +141,8 @@ public sealed class GameRun : GameWindow, IDisposable
 
         public override void Draw(GameTime gameTime)
         {
-            while (_work.TryDequeue(out var action))
+            // Only the work queued before this frame, so that each call sees a frame of its own.
+            for (var count = _work.Count; count > 0 && _work.TryDequeue(out var action); count--)
                 action();
         }
     }
