@@ -22,7 +22,7 @@ public sealed class GameRun : GameWindow, IDisposable
     private Game1 _game;
     private Exception _failure;
 
-    public GameRun()
+    public GameRun() : base(Environment.ProcessId)
     {
         new Thread(() =>
         {
@@ -59,7 +59,8 @@ public sealed class GameRun : GameWindow, IDisposable
             catch (Exception e) { error = e; }
             done.Set();
         });
-        if (!done.Wait(10000))
+        WaitHandle.WaitAny(new[] { done.WaitHandle, _ended.WaitHandle }, 10000);
+        if (!done.IsSet)
             throw new TimeoutException("the game ran no frame: " + _failure);
         if (error != null)
             throw new Exception("on the game thread", error);
@@ -67,6 +68,17 @@ public sealed class GameRun : GameWindow, IDisposable
     }
 
     public void On(Action action) => On(() => { action(); return 0; });
+
+    /// <summary>Waits three frames, so the game has polled the input in at least one of them.</summary>
+    protected override void Hold()
+    {
+        for (var frame = 0; frame < 3; frame++)
+        {
+            var done = new ManualResetEventSlim();
+            _work.Enqueue(done.Set);
+            WaitHandle.WaitAny(new[] { done.WaitHandle, _ended.WaitHandle }, 10000);
+        }
+    }
 
     public void WaitFor(Func<bool> condition)
     {

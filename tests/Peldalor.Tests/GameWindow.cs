@@ -10,15 +10,21 @@ namespace Peldalor.Tests;
 /// </summary>
 public class GameWindow
 {
+    private readonly int _process;
     private string _window;
 
-    /// <summary>The window with the game's title, looked up at the first input.</summary>
+    /// <param name="process">The game's process; its window is looked up at the first input.</param>
+    public GameWindow(int process)
+    {
+        _process = process;
+    }
+
     private string Window
     {
         get
         {
             var clock = Stopwatch.StartNew();
-            while (_window == null && (_window = Xdo("search --name \"Peldalor - the Game\"")) == "")
+            while (_window == null && (_window = Xdo($"search --all --pid {_process} --name \"Peldalor - the Game\"")) == "")
             {
                 _window = null;
                 if (clock.ElapsedMilliseconds > 15000)
@@ -35,27 +41,27 @@ public class GameWindow
     {
         MouseDown(x, y);
         MouseUp();
+        Hold();
     }
 
     public void MouseDown(int x, int y)
     {
         Xdo($"mousemove --window {Window} {x} {y} mousedown 1");
-        Thread.Sleep(120);
+        Hold();
     }
 
-    public void MouseUp()
-    {
-        Xdo("mouseup 1");
-        Thread.Sleep(120);
-    }
+    public void MouseUp() => Xdo("mouseup 1");
 
     public void Key(string key)
     {
         Xdo($"windowfocus --sync {Window} keydown {key}");
-        Thread.Sleep(120);
+        Hold();
         Xdo($"keyup {key}");
-        Thread.Sleep(120);
+        Hold();
     }
+
+    /// <summary>Waits long enough for the game to poll the input at least once.</summary>
+    protected virtual void Hold() => Thread.Sleep(250);
 
     private static string Xdo(string arguments)
     {

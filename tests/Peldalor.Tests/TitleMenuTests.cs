@@ -152,15 +152,21 @@ public class TitleMenuTests
         foreach (var quit in new Action<GameWindow>[] { w => w.Click(400, 138), w => w.Click(60, Quit2), w => w.Key("Escape") })
         {
             using var game = Process.Start(new ProcessStartInfo("dotnet", "Peldalor.dll") { WorkingDirectory = AppContext.BaseDirectory });
-            var window = new GameWindow();
-            // Input may come before the title scene is up, so it is given again until the game ends.
-            for (var tries = 0; tries < 10 && !game.HasExited; tries++)
+            try
             {
-                quit(window);
-                game.WaitForExit(500);
+                // Input may come before the title scene is up, so it is given again until the game ends.
+                var window = new GameWindow(game.Id);
+                var clock = Stopwatch.StartNew();
+                while (!game.WaitForExit(500) && clock.ElapsedMilliseconds < 30000)
+                    quit(window);
+                Assert.True(game.HasExited);
+                Assert.Equal(0, game.ExitCode);
             }
-            Assert.True(game.WaitForExit(5000));
-            Assert.Equal(0, game.ExitCode);
+            finally
+            {
+                if (!game.HasExited)
+                    game.Kill();
+            }
         }
     }
 
