@@ -96,13 +96,17 @@ public class RoundTests
         Assert.True(run.On(() => death.Position.Y < 300 && death.BlendValue < 1));
         Assert.Equal(0, run.On(() => Get<Blood[]>(scene, "bloods").Single(b => b.Active).Layer));
 
-        // After the pause gun 2 fires again; a miss scores nothing.
+        // After the pause gun 2 fires again, on a fresh click only: held down, it fires no more.
         run.WaitFor(() => run.On(() => player.CanShoot.TotalMilliseconds <= 0));
         Aim(run, scene, 0);
-        run.Click(400, 300);
+        run.MouseDown(400, 300);
         Assert.Equal(100, Points());
         run.WaitFor(() => run.On(() => player.CanShoot.TotalMilliseconds <= 0));
         Aim(run, scene, 0);
+        Assert.Equal(100, Points());
+        run.MouseUp();
+
+        // A miss scores nothing.
         run.Click(100, 100);
         Assert.Equal(100, Points());
 

@@ -62,6 +62,7 @@ public class TitleMenuTests
     {
         using var run = new GameRun();
         var title = OpenTitle(run);
+        Assert.Equal(ColourOf(run, title, "backGround"), GameRun.Pixel(run.Screen(), 20, 80));
 
         run.Click(60, Option);
         Assert.True(Shown(run, title, "optionScreenPanel"));
@@ -85,8 +86,12 @@ public class TitleMenuTests
         OpenTitle(run);
         float Sound() => run.On(() => Core.Audio.SoundEffectVolume);
         float Music() => run.On(() => Core.Audio.SongVolume);
-        run.Click(60, Option);
 
+        // The volume buttons of the hidden options panel take no click.
+        run.Click(610, 205);
+        Assert.Equal(0.5f, Sound(), 3);
+
+        run.Click(60, Option);
         run.Click(610, 205);
         Assert.Equal(0.6f, Sound(), 3);
         Assert.Equal(0.6f, SoundEffect.MasterVolume, 3);
