@@ -119,17 +119,13 @@ public sealed class GameRun : GameWindow, IDisposable
     });
 
     /// <summary>Reads a field of the game's own objects, private ones too.</summary>
-    public static object Get(object owner, string name) => Field(owner, name).GetValue(owner);
-
-    public static void Set(object owner, string name, object value) => Field(owner, name).SetValue(owner, value);
-
-    private static FieldInfo Field(object owner, string name)
+    public static object Get(object owner, string name)
     {
         for (var type = owner.GetType(); type != null; type = type.BaseType)
         {
             var field = type.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
             if (field != null)
-                return field;
+                return field.GetValue(owner);
         }
         throw new MissingFieldException(owner.GetType().Name, name);
     }
