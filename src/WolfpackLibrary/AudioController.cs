@@ -15,7 +15,7 @@ public class AudioController
     public float SongVolume
     {
         get => MediaPlayer.Volume;
-        set => MediaPlayer.Volume = MathHelper.Clamp(value, 0.0f, 1.0f);
+        set => MediaPlayer.Volume = value;
     }
 
     public float SoundEffectVolume
@@ -23,6 +23,7 @@ public class AudioController
         get => _soundEffectVolume;
         set
         {
+            // MasterVolume refuses values outside 0 to 1, and a step of 0.1 can overshoot 1 a little.
             _soundEffectVolume = MathHelper.Clamp(value, 0.0f, 1.0f);
             if (!_muted)
                 SoundEffect.MasterVolume = _soundEffectVolume;
