@@ -52,15 +52,11 @@ public sealed class GameRun : GameWindow, IDisposable
     {
         var result = default(T);
         Exception error = null;
-        var done = new ManualResetEventSlim();
-        _work.Enqueue(() =>
+        if (!Frame(() =>
         {
             try { result = function(); }
             catch (Exception e) { error = e; }
-            done.Set();
-        });
-        WaitHandle.WaitAny(new[] { done.WaitHandle, _ended.WaitHandle }, 10000);
-        if (!done.IsSet)
+        }))
             throw new TimeoutException("the game ran no frame: " + _failure);
         if (error != null)
             throw new Exception("on the game thread", error);
@@ -69,15 +65,24 @@ public sealed class GameRun : GameWindow, IDisposable
 
     public void On(Action action) => On(() => { action(); return 0; });
 
+    /// <summary>Runs the action after the next frame is drawn; false when the game ended first.</summary>
+    private bool Frame(Action action)
+    {
+        var done = new ManualResetEventSlim();
+        _work.Enqueue(() =>
+        {
+            action();
+            done.Set();
+        });
+        WaitHandle.WaitAny(new[] { done.WaitHandle, _ended.WaitHandle }, 10000);
+        return done.IsSet;
+    }
+
     /// <summary>Waits three frames, so the game has polled the input in at least one of them.</summary>
     protected override void Hold()
     {
         for (var frame = 0; frame < 3; frame++)
-        {
-            var done = new ManualResetEventSlim();
-            _work.Enqueue(done.Set);
-            WaitHandle.WaitAny(new[] { done.WaitHandle, _ended.WaitHandle }, 10000);
-        }
+            Frame(() => { });
     }
 
     public void WaitFor(Func<bool> condition)
