@@ -17,7 +17,7 @@ namespace Peldalor.GameObjects
             var randomNumbers = new Random();
             this.Active = true;
             this.Layer = layer;
-            for (int i = 0; i < 9;i++)
+            for (int i = 0; i < Pieces.Length;i++)
             {
                 Pieces[i] = new BloodPieces{
                     BloodSpriteId = randomNumbers.Next(0, 10),
