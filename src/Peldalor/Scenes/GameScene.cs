@@ -194,7 +194,7 @@ public class GameScene : Scene
         // s gives 1 and 10 s gives 0.
         player.Gun = (byte)(player.Countdown.TotalSeconds / 30);
 
-        var colliding = false;
+        var shotFired = false;
 
         // CanShoot is a cooldown that counts down each frame, and no weapon fires until it reaches
         // zero.
@@ -208,13 +208,13 @@ public class GameScene : Scene
                 {
                     Core.Audio.PlaySoundEffect(gunSound[2]);
                     player.CanShoot = new TimeSpan(0, 0, 0, 0, 500);
-                    colliding = true;
+                    shotFired = true;
                 }
                 if (player.Gun == 1)
                 {
                     Core.Audio.PlaySoundEffect(gunSound[1]);
                     player.CanShoot = new TimeSpan(0, 0, 0, 0, 250);
-                    colliding = true;
+                    shotFired = true;
                 }
             }
 
@@ -227,7 +227,7 @@ public class GameScene : Scene
                     if (machineGun.State == SoundState.Stopped)
                         machineGun.Play();
 
-                    colliding = true;
+                    shotFired = true;
                 }
 
                 if (Core.Input.Mouse.IsButtonUp(MouseButton.Left) && machineGun.State == SoundState.Playing)
@@ -249,7 +249,7 @@ public class GameScene : Scene
                 continue;
             }
 
-            if (colliding)
+            if (shotFired)
             {
                 // Hit radius grows with nearness: 15 px far, 25 px middle, 35 px near.
                 var radius = 15;
